@@ -8,7 +8,7 @@ public class mainMenu : MonoBehaviour {
 	/// connection.
 	/// </summary>
 	const bool allowCarrierDataNetwork = false;
-	const string pingAddress = "8.8.8.8"; // Google Public DNS server
+	public string pingAddress = "8.8.8.8"; // by default Google Public DNS server
 	const float waitingTime = 2.0f; 
 	Ping ping;
 	float pingStartTime;

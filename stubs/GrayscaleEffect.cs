@@ -1,0 +1,3 @@
+// Stand-in for Unity's GrayscaleEffect image effect: nothing is drawn; the player only switches it on and off.
+public class GrayscaleEffect : UnityEngine.MonoBehaviour {
+}
