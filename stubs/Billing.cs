@@ -20,13 +20,12 @@ namespace UnionAssets.FLE {
 
 		protected void dispatch(string eventName, object data) {
 			if (!listeners.ContainsKey(eventName)) return;
-			foreach (var handler in listeners[eventName].ToArray()) handler(new CEvent { name = eventName, data = data });
+			foreach (var handler in listeners[eventName].ToArray()) handler(new CEvent { data = data });
 		}
 	}
 }
 
 public class CEvent {
-	public string name;
 	public object data;
 }
 

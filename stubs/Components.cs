@@ -40,7 +40,7 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public RigidbodyConstraints constraints;
-		public Vector3 velocity;
+		Vector3 velocity;
 
 		public void AddForce(Vector3 force, ForceMode mode) {
 			velocity = velocity + force;
@@ -101,7 +101,7 @@ namespace UnityEngine {
 
 	// A box of the given size around the object's position.
 	public class Collider : Component {
-		public Vector3 size = new Vector3(1, 1, 1);
+		readonly Vector3 size = new Vector3(1, 1, 1);
 
 		internal float Cross(Ray ray) {
 			float near = 0, far = float.PositiveInfinity;
