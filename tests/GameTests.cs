@@ -14,11 +14,12 @@ public class GameTests {
 		PlayerPrefs.DeleteAll();
 	}
 
-	// Returns what the game logged.
+	// Returns what the game logged; the start prints a script's exception rather than stopping.
 	static string Run(params string[] commands) {
 		var log = new StringWriter();
 		Console.SetOut(log);
 		foreach (var command in commands) Program.Run(command);
+		Assert.DoesNotContain("Exception: ", log.ToString());
 		return log.ToString();
 	}
 
