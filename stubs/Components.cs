@@ -123,7 +123,7 @@ namespace UnityEngine {
 	public static class Physics {
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
 			hitInfo = new RaycastHit();
-			foreach (var c in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null)) {
+			foreach (var c in Engine.Live().OfType<Collider>()) {
 				float d = c.Cross(ray);
 				if (d <= distance) {
 					distance = d;
@@ -139,7 +139,7 @@ namespace UnityEngine {
 		public float orthographicSize = 25;
 
 		public static Camera main {
-			get { return Engine.objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(); }
+			get { return Engine.Live().OfType<Camera>().FirstOrDefault(c => c.gameObject.tag == "MainCamera"); }
 		}
 
 		float halfWidth { get { return orthographicSize * Screen.width / Screen.height; } }

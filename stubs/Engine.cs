@@ -251,7 +251,7 @@ namespace UnityEngine {
 			if (levelToLoad != null) Load();
 		}
 
-		static IEnumerable<Component> Live() {
+		internal static IEnumerable<Component> Live() {
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
 		}
 
