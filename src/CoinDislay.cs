@@ -110,6 +110,7 @@ void Awake() {
 			refisterdBanners.Add(sceneBannerId, banner);
 		}
 		
+		banner.ShowOnLoad = true;
 		if(banner.IsLoaded && !banner.IsOnScreen) {
 			banner.Show();
 		}

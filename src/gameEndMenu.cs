@@ -68,7 +68,8 @@ public class gameEndMenu : MonoBehaviour {
 			refisterdBanners.Add(sceneBannerId, banner);
 		}
 		
-		// A banner that is still loading is left alone here.
+		// A banner that is still loading shows once it loads.
+		banner.ShowOnLoad = true;
 		if (banner.IsLoaded && !banner.IsOnScreen) {
 			banner.Show();
 		}

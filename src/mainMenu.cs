@@ -105,11 +105,11 @@ public class mainMenu : MonoBehaviour {
 	private void control(Vector3 Position) {
 		Ray ray = cam.ScreenPointToRay(Position);
 		if(Physics.Raycast(ray,out hit, 5000)) {
-			// Buttons are matched by substring of the collider name. A name can match several
-			// branches, for example "play1" also matches "play".
+			// Buttons are matched by substring of the collider name; "play1" and "play2" are kept
+			// out of the "play" branch.
 			string objName =hit.collider.name;
 			Debug.Log("hitedname is " +objName);
-			if(objName.Contains("play")) {
+			if(objName.Contains("play") && !objName.Contains("play1") && !objName.Contains("play2")) {
 				playMaterial.mainTexture = loading;
 				 Application.LoadLevel("ChosePlayer");
                  reportAchievement();

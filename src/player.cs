@@ -263,7 +263,7 @@ public class player : MonoBehaviour {
 					shiledRender.enabled = false;
 					isShield = false;
 				    shieldPosition.transisitionState = 0;
-				}else {
+				}else if(health != 0) {
 					health = 0;
 					deadRigidBody();
 					staticSpeed.scrollingSpeed = new Vector3 (0,20,0);

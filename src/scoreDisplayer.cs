@@ -36,15 +36,15 @@ public class scoreDisplayer : MonoBehaviour {
         {
             return;
         }
-        // Gain scales with health, so health 0 adds nothing. Example: incrementSpeed 10, deltaTime
-        // 0.02, health 1 gives 0.2.
-        score += incrementSpeed * Time.deltaTime * player.health;
+        // Gain scales with health, so health 0 adds nothing. Example: incrementSpeed 10, tick
+        // 0.05, health 1 gives 0.5.
+        score += incrementSpeed * 0.05f * player.health;
         myText.text = "" + Mathf.Round(score);
         // Health 0 ends the run: the text slides right and is checked on every tick until it
         // leaves view and is destroyed.
         if (player.health == 0)
         {
-            transform.Translate(Time.deltaTime*40,0,0);
+            transform.Translate(0.05f*40,0,0);
             CheckHighScore();
         }
     }

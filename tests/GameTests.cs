@@ -43,7 +43,7 @@ public class GameTests {
 	public void MainMenuButtonsLoadTheirLevels() {
 		Assert.Contains("achievement reported: YOUR_ACHIEVEMENT_ID", Run("load mainMenu", "tap play"));
 		Assert.Equal("ChosePlayer", Application.loadedLevelName);
-		Run("load mainMenu", "tap play1");
+		Assert.DoesNotContain("achievement reported", Run("load mainMenu", "tap play1"));
 		Assert.Equal("gameplay", Application.loadedLevelName);
 		Run("load mainMenu", "tap play2");
 		Assert.Equal("gameplay 2", Application.loadedLevelName);
@@ -169,7 +169,7 @@ public class GameTests {
 		Assert.Equal(1, player.health);
 		Assert.NotNull(Find("particleEfects1(Clone)"));
 
-		var log = Run("wait 1", "hit coin", "hit squaril", "wait 0.9");
+		var log = Run("wait 1", "hit coin", "hit squaril", "hit tree", "wait 0.9");
 		Assert.Equal(0, player.health);
 		Assert.Null(Find("playAgainMenu(Clone)"));
 		log = Run("wait 0.2");
@@ -217,7 +217,7 @@ public class GameTests {
 	[Fact]
 	public void ScoreRisesThenPaysMilestonesOnce() {
 		Run("load gameplay", "wait 1");
-		Assert.True(scoreDisplayer.score > 0);
+		Assert.InRange(scoreDisplayer.score, 9.5f, 10.5f);
 		Assert.Equal(Mathf.Round(scoreDisplayer.score).ToString(), Text("scoreDisplayer"));
 
 		scoreDisplayer.score = 1600;
