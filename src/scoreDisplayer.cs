@@ -8,6 +8,7 @@ using UnityEngine;
 public class scoreDisplayer : MonoBehaviour {
 	
 	private const string LEADERBOARD_ID = "LEADERBOARD_ID_PLACEHOLDER"; 
+	private const float TICK = 0.05f;
 
     public TextMesh myText;
 	
@@ -24,7 +25,7 @@ public class scoreDisplayer : MonoBehaviour {
         score = 0;
         myText = GetComponent<TextMesh>();
         // Scoring runs every 0.05 s rather than every frame.
-        InvokeRepeating("Updates",0.0f, 0.05f);
+        InvokeRepeating("Updates",0.0f, TICK);
         _check500Score = PlayerPrefs.GetInt("_check500Score");
         _check1500Score = PlayerPrefs.GetInt("_check1500Score");
         _check3000Score = PlayerPrefs.GetInt("_check3000Score");
@@ -38,13 +39,13 @@ public class scoreDisplayer : MonoBehaviour {
         }
         // Gain scales with health, so health 0 adds nothing. Example: incrementSpeed 10, tick
         // 0.05, health 1 gives 0.5.
-        score += incrementSpeed * 0.05f * player.health;
+        score += incrementSpeed * TICK * player.health;
         myText.text = "" + Mathf.Round(score);
         // Health 0 ends the run: the text slides right and is checked on every tick until it
         // leaves view and is destroyed.
         if (player.health == 0)
         {
-            transform.Translate(0.05f*40,0,0);
+            transform.Translate(TICK*40,0,0);
             CheckHighScore();
         }
     }
