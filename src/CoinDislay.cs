@@ -70,8 +70,8 @@ public int _checkBuy04_2 = 0;
 public int width = 0;
 public int height = 0;
 
-private string InterstitialUnityId = "YOUR_INTERSTITIAL_UNIT_ID";
-private string BannersUnityId = "YOUR_BANNER_UNIT_ID";
+private string InterstitialUnitId = "YOUR_INTERSTITIAL_UNIT_ID";
+private string BannersUnitId = "YOUR_BANNER_UNIT_ID";
 
 public GADBannerSize size = GADBannerSize.SMART_BANNER;
 public TextAnchor anchor = TextAnchor.LowerCenter;
@@ -83,20 +83,20 @@ private static bool ListnersAdded = false;
 void Awake() {
 		if(AndroidAdMobController.instance.IsInited) {
 			//just setting new unit id
-			if(!AndroidAdMobController.instance.BannersUunitId.Equals(BannersUnityId)) {
-				AndroidAdMobController.instance.SetBannersUnitID(BannersUnityId);
+			if(!AndroidAdMobController.instance.BannersUunitId.Equals(BannersUnitId)) {
+				AndroidAdMobController.instance.SetBannersUnitID(BannersUnitId);
 			}
 		} else {
-			AndroidAdMobController.instance.Init(BannersUnityId);
+			AndroidAdMobController.instance.Init(BannersUnitId);
 		}
 
 		if(AndroidAdMobController.instance.IsInited) {
 			//just setting new unit id
-			if(!AndroidAdMobController.instance.InterstisialUnitId.Equals(InterstitialUnityId)) {
-				AndroidAdMobController.instance.SetInterstisialsUnitID(InterstitialUnityId);
+			if(!AndroidAdMobController.instance.InterstisialUnitId.Equals(InterstitialUnitId)) {
+				AndroidAdMobController.instance.SetInterstisialsUnitID(InterstitialUnitId);
 			}
 		} else {
-			AndroidAdMobController.instance.Init(InterstitialUnityId);
+			AndroidAdMobController.instance.Init(InterstitialUnitId);
 		}
 }
 

@@ -15,7 +15,7 @@ public class gameEndMenu : MonoBehaviour {
 	
 	
 	// banner.......................
-	private string BannersUnityId = "ca-app-pub-0000000000000000/0000000000";
+	private string BannersUnitId = "ca-app-pub-0000000000000000/0000000000";
 	
 	public GADBannerSize size = GADBannerSize.SMART_BANNER;
 	public TextAnchor anchor = TextAnchor.LowerCenter;
@@ -51,11 +51,11 @@ public class gameEndMenu : MonoBehaviour {
 	/// </summary>
 	void Awake() {
 		if (SA_Singleton<AndroidAdMobController>.instance.IsInited) {
-			if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnityId)) {
-				SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnityId);
+			if (!SA_Singleton<AndroidAdMobController>.instance.BannersUunitId.Equals(BannersUnitId)) {
+				SA_Singleton<AndroidAdMobController>.instance.SetBannersUnitID(BannersUnitId);
 			}
 		} else {
-			SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnityId);
+			SA_Singleton<AndroidAdMobController>.instance.Init(BannersUnitId);
 		}
 	}
 	

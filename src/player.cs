@@ -5,7 +5,7 @@ public class player : MonoBehaviour {
 	private Transform thisTransform;
 	public float entranceSpeed = 0.1f;
 	private const int counterReset = 1;
-    string InterstitialUnityId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
+    string InterstitialUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
     public static int health = 1;
     public float animSpeed;
 	public static int counterForAds = 1;
@@ -42,11 +42,11 @@ public class player : MonoBehaviour {
 	/// </summary>
 	private void Awake() {
 		if(SA_Singleton<AndroidAdMobController>.instance.IsInited){
-			if(!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnityId)){
-				SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnityId);
+			if(!SA_Singleton<AndroidAdMobController>.instance.InterstisialUnitId.Equals(InterstitialUnitId)){
+				SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(InterstitialUnitId);
 			}
 		}else{
-            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnityId);
+            SA_Singleton<AndroidAdMobController>.instance.Init(InterstitialUnitId);
 		}
 	}
 	public void ShowBanner() {
