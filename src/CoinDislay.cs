@@ -103,11 +103,11 @@ void Awake() {
 	public void ShowBanner() {
 		
 		GoogleMobileAdBanner banner;
-		if(refisterdBanners.ContainsKey(sceneBannerId)) {
-			banner = refisterdBanners[sceneBannerId];
+		if(registeredBanners.ContainsKey(sceneBannerId)) {
+			banner = registeredBanners[sceneBannerId];
 		} else {
 			banner = AndroidAdMobController.instance.CreateAdBanner(anchor, size);
-			refisterdBanners.Add(sceneBannerId, banner);
+			registeredBanners.Add(sceneBannerId, banner);
 		}
 		
 		banner.ShowOnLoad = true;
@@ -119,8 +119,8 @@ void Awake() {
 	
 	
 	public void HideBanner() {
-		if(refisterdBanners.ContainsKey(sceneBannerId)) {
-			GoogleMobileAdBanner banner =  refisterdBanners[sceneBannerId];
+		if(registeredBanners.ContainsKey(sceneBannerId)) {
+			GoogleMobileAdBanner banner =  registeredBanners[sceneBannerId];
 			if(banner.IsLoaded) {
 				if(banner.IsOnScreen) {
 					banner.Hide();
@@ -132,13 +132,13 @@ void Awake() {
 	}
 
 
-	public static Dictionary<string, GoogleMobileAdBanner> refisterdBanners {
+	public static Dictionary<string, GoogleMobileAdBanner> registeredBanners {
 		get {
 			
-			if(_refisterdBanners == null) {
-				_refisterdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+			if(_registeredBanners == null) {
+				_registeredBanners = new Dictionary<string, GoogleMobileAdBanner>();
 			}
-			return _refisterdBanners;
+			return _registeredBanners;
 		}
 	}
 
@@ -150,7 +150,7 @@ void Awake() {
 		}
 	}
 	
-	private static Dictionary<string, GoogleMobileAdBanner> _refisterdBanners =  null;
+	private static Dictionary<string, GoogleMobileAdBanner> _registeredBanners =  null;
 
 void Init() {
 

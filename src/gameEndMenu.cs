@@ -25,7 +25,7 @@ public class gameEndMenu : MonoBehaviour {
 	/// Static so the banner survives scene reloads; replaying the level reuses the registered
 	/// banner instead of creating another.
 	/// </summary>
-	static private Dictionary<string, GoogleMobileAdBanner> _refisterdBanners = null;
+	static private Dictionary<string, GoogleMobileAdBanner> _registeredBanners = null;
 	
 	// Use this for initialization
 	void Start () {
@@ -61,11 +61,11 @@ public class gameEndMenu : MonoBehaviour {
 	
 	public void ShowBanner() {
 		GoogleMobileAdBanner banner;
-		if (refisterdBanners.ContainsKey(sceneBannerId)) {
-			banner = refisterdBanners[sceneBannerId];
+		if (registeredBanners.ContainsKey(sceneBannerId)) {
+			banner = registeredBanners[sceneBannerId];
 		} else {
 			banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(anchor, size);
-			refisterdBanners.Add(sceneBannerId, banner);
+			registeredBanners.Add(sceneBannerId, banner);
 		}
 		
 		// A banner that is still loading shows once it loads.
@@ -76,8 +76,8 @@ public class gameEndMenu : MonoBehaviour {
 	}
 	
 	public void HideBanner() {
-		if (refisterdBanners.ContainsKey(sceneBannerId)) {
-			GoogleMobileAdBanner banner = refisterdBanners[sceneBannerId];
+		if (registeredBanners.ContainsKey(sceneBannerId)) {
+			GoogleMobileAdBanner banner = registeredBanners[sceneBannerId];
 			if (banner.IsLoaded) {
 				if (banner.IsOnScreen) {
 					banner.Hide();
@@ -90,12 +90,12 @@ public class gameEndMenu : MonoBehaviour {
 		}
 	}
 	
-	static public Dictionary<string, GoogleMobileAdBanner> refisterdBanners {
+	static public Dictionary<string, GoogleMobileAdBanner> registeredBanners {
 		get {
-			if (_refisterdBanners == null) {
-				_refisterdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+			if (_registeredBanners == null) {
+				_registeredBanners = new Dictionary<string, GoogleMobileAdBanner>();
 			}
-			return _refisterdBanners;
+			return _registeredBanners;
 		}
 	}
 	

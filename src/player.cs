@@ -169,7 +169,7 @@ public class player : MonoBehaviour {
                 thisTransform.localScale = new Vector3(-7, -10, 0.3f);
 				isLeft = false;
 					if(isShield) {
-						shieldPosition.transisitionState = 1;
+						shieldPosition.transitionState = 1;
 					}
 					isBird = false;
 					isSquirrel = false;
@@ -241,7 +241,7 @@ public class player : MonoBehaviour {
 			Destroy(c.gameObject);
 			isShield = true;
 			shiledRender.enabled = true;
-            shieldPosition.transisitionState = 1;
+            shieldPosition.transitionState = 1;
 		    shieldAudio.Play();
 		}
 		else if(cE.Contains("enemy")) {
@@ -262,7 +262,7 @@ public class player : MonoBehaviour {
 				if(isShield) {
 					shiledRender.enabled = false;
 					isShield = false;
-				    shieldPosition.transisitionState = 0;
+				    shieldPosition.transitionState = 0;
 				}else if(health != 0) {
 					health = 0;
 					deadRigidBody();
@@ -273,7 +273,7 @@ public class player : MonoBehaviour {
 					Invoke ("stopGameHide",3);
                     powerCount = 0;
                     showPowerRenders(3);
-				    shieldPosition.transisitionState = 0;
+				    shieldPosition.transitionState = 0;
                     runAudio.Stop();
                     deathAudio.Play();
 
@@ -370,7 +370,7 @@ public class player : MonoBehaviour {
 				       beforePowerPosition = new Vector3(10,10,-5);
 				    }
 					if(isShield) {
-					shieldPosition.transisitionState = 2;
+					shieldPosition.transitionState = 2;
 				}
 			}
 

@@ -110,7 +110,7 @@ public class GameTests {
 
 		Run("load ChosePlayer");
 		Assert.False(Find("TutorialBuyCoin").activeSelf);
-		var banner = CoinDislay.refisterdBanners["ChosePlayer_CoinDislay"];
+		var banner = CoinDislay.registeredBanners["ChosePlayer_CoinDislay"];
 		Assert.True(banner.IsOnScreen);
 		Run("button PlayerGame gameplay 3");
 		Assert.Equal("gameplay 3", Application.loadedLevelName);
