@@ -78,7 +78,7 @@ public TextAnchor anchor = TextAnchor.LowerCenter;
 
 
 private static bool _isInited = false;
-private static bool ListnersAdded = false;
+private static bool ListenersAdded = false;
 
 void Awake() {
 		if(AndroidAdMobController.instance.IsInited) {
@@ -154,7 +154,7 @@ void Awake() {
 
 void Init() {
 
-	if(ListnersAdded) {
+	if(ListenersAdded) {
 		return;
 	}
 
@@ -170,7 +170,7 @@ void Init() {
 
 	AndroidInAppPurchaseManager.instance.loadStore(base64EncodedPublicKey);
 
-	ListnersAdded = true;
+	ListenersAdded = true;
 }
 
 public void purchase(string SKU) {
@@ -222,16 +222,16 @@ void OnBillingConnected(CEvent e) {
 	
 	if(result.isSuccess) {
 		//Store connection is Successful. Next we loading product and customer purchasing details
-		AndroidInAppPurchaseManager.instance.addEventListener("on_retrieve_produc_finished", OnRetriveProductsFinised);
+		AndroidInAppPurchaseManager.instance.addEventListener("on_retrieve_produc_finished", OnRetrieveProductsFinished);
 		AndroidInAppPurchaseManager.instance.retrieveProducDetails();
 	} 
 
 	Debug.Log("Connection Responce: " + result.response.ToString() + " " + result.message);
 }
 
-void OnRetriveProductsFinised(CEvent e) {
+void OnRetrieveProductsFinished(CEvent e) {
 	BillingResult result = e.data as BillingResult;
-	AndroidInAppPurchaseManager.instance.removeEventListener("on_retrieve_produc_finished", OnRetriveProductsFinised);
+	AndroidInAppPurchaseManager.instance.removeEventListener("on_retrieve_produc_finished", OnRetrieveProductsFinished);
 	
 	
 	if(result.isSuccess) {
@@ -395,16 +395,16 @@ public void AddCoins(int AddingCoins)
 	}
 
 	
-	public void PlayerGame(string Sencename)
+	public void PlayerGame(string sceneName)
 	{
 	SA_Singleton<GooglePlayManager>.instance.reportAchievementById ("ACHIEVEMENT_ID_PLAY");
-		Application.LoadLevel (Sencename);
+		Application.LoadLevel (sceneName);
 		HideBanner();
 	}
 
-	public void BackMainMenu(string Sencename)
+	public void BackMainMenu(string sceneName)
 	{
-		Application.LoadLevel (Sencename);
+		Application.LoadLevel (sceneName);
 		HideBanner();
 	}
 	//GAMES SCENES

@@ -8,9 +8,9 @@ public class climbingEnemy : MonoBehaviour {
 		thisTransform = transform;
 		// Every climber throws one star after 0.8 s. Above a score of 500 it throws a second one
 		// at 1.2 s.
-		Invoke("trowShuriken",0.8f);
+		Invoke("throwShuriken",0.8f);
 		if(scoreDisplayer.score >500) {
-			Invoke("trowShuriken",1.2f);
+			Invoke("throwShuriken",1.2f);
 		}
 	}
 
@@ -18,7 +18,7 @@ public class climbingEnemy : MonoBehaviour {
 		// Destroying the enemy also cancels any throw that has not happened yet.
 		Destroy(gameObject);
 	}
-	void trowShuriken() {
+	void throwShuriken() {
 		Instantiate(Shuriken,thisTransform.position,Quaternion.identity);
 	}
 	// Update is called once per frame

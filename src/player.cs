@@ -234,7 +234,7 @@ public class player : MonoBehaviour {
     void OnTriggerEnter(Collider c)
     {
         string colliderName = c.gameObject.name;
-        string cE = c.gameObject.tag;
+        string colliderTag = c.gameObject.tag;
 		
 		if(colliderName.Contains("shield")) {
 			
@@ -244,7 +244,7 @@ public class player : MonoBehaviour {
             shieldPosition.transitionState = 1;
 		    shieldAudio.Play();
 		}
-		else if(cE.Contains("enemy")) {
+		else if(colliderTag.Contains("enemy")) {
 
             Destroy(c.gameObject);
             createEffectBasedOnEnemyName(colliderName, c.transform.position);
@@ -280,7 +280,7 @@ public class player : MonoBehaviour {
                 }
 		}
 }
-		if(cE.Contains("coin")) {
+		if(colliderTag.Contains("coin")) {
 	
 			coin++;
 			Destroy(c.gameObject);

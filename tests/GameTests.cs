@@ -122,7 +122,7 @@ public class GameTests {
 	[Fact]
 	public void CoinPacksGoThroughBilling() {
 		// The store starts once a run; start it anew, with a pack bought earlier and not yet consumed.
-		typeof(CoinDislay).GetField("ListnersAdded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(CoinDislay).GetField("ListenersAdded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(SA_Singleton<AndroidInAppPurchaseManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		var store = AndroidInAppPurchaseManager.instance;
 		store.markPaid(CoinDislay.COINS_ITEM);
