@@ -79,7 +79,7 @@ public class mainMenu : MonoBehaviour {
 		}
         // A non-null ping means a check is in progress. Setting it to null below is what stops the
         // polling.
-        if ((object)ping != null) {
+        if (ping != null) {
             bool stopCheck = true;
 
             if (ping.isDone) {

@@ -8,7 +8,7 @@ public class player : MonoBehaviour {
     string InterstitialUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
     public static int health = 1;
     public float animSpeed;
-	public static int counterForAds = 1;
+	public static int counterForAds = counterReset;
 	private float inverse = -1;
 
     public Texture[] runTextures;
@@ -151,7 +151,7 @@ public class player : MonoBehaviour {
 			if(Time.timeSinceLevelLoad-powerScaleTime>2) {
 				thisTransform.localScale = new Vector3(7 *inverse,-10,0.3f);
 				inverse *=-1;
-				powerScaleTime = Time.timeSinceLevelLoad;;
+				powerScaleTime = Time.timeSinceLevelLoad;
 			}
 			if(isBird) {
 				playerMaterial.mainTexture = powerAnimationTextures1[Mathf.RoundToInt(runAnimationTextureCount)];
@@ -377,7 +377,7 @@ public class player : MonoBehaviour {
 
     }
 	public static void resetCounter() {
-		counterForAds = 1;
+		counterForAds = counterReset;
 	}
 	void stopGame() {
 		demTutorial =1;
